@@ -54,11 +54,12 @@ public class GameHost
         Input.frameKey = line == "Escape" ? KeyCode.Escape : null;
         if (Input.frameKey == null)
         {
-            var clicked = behaviours().Where(b => handler(b, line) != null).ToList();
+            var clicked = behaviours().Select(b => (behaviour: b, method: b.GetType().GetMethod(line, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null)))
+                .Where(c => c.method != null).ToList();
             if (clicked.Count == 0)
                 Console.WriteLine("Nothing in " + sceneName + " is called " + line + ".");
-            foreach (MonoBehaviour behaviour in clicked)
-                handler(behaviour, line).Invoke(behaviour, null);
+            foreach (var c in clicked)
+                c.method.Invoke(c.behaviour, null);
         }
         send("Update");
         Input.frameKey = null;
@@ -66,11 +67,6 @@ public class GameHost
         SceneManager.requested = null;
         if (next != null)
             LoadScene(next);
-    }
-
-    static MethodInfo handler(MonoBehaviour behaviour, string name)
-    {
-        return behaviour.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
     }
 
     IEnumerable<MonoBehaviour> behaviours()
