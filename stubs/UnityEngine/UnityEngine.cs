@@ -112,8 +112,8 @@ namespace UnityEngine
         {
             var prefs = new Dictionary<string, int>();
             if (File.Exists(file))
-                foreach (string line in File.ReadAllLines(file).Where(l => l.Contains('=')))
-                    prefs[line.Split('=')[0].Trim()] = int.Parse(line.Split('=')[1]);
+                foreach (string[] pair in File.ReadAllLines(file).Select(l => l.Split('=')).Where(p => p.Length == 2))
+                    prefs[pair[0].Trim()] = int.Parse(pair[1]);
             return prefs;
         }
 
