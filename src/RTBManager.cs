@@ -15,27 +15,33 @@ public class RTBManager
 	{
 		// sceneIndex must be below the size given to the constructor.
 		RTBScene rtbScene = sceneList [sceneIndex];
+		RequestState state = rtbScene.GetSceneState (requestedAdType);
 		// States not listed here fall through, so nothing new is requested while a request for
 		// this ad type is still running.
-		switch (rtbScene.GetSceneState (requestedAdType)) {
+		switch (state) {
 		case RequestState.Idle:
 		case RequestState.Failed:
 		case RequestState.Completed:
-			// Every ad type other than interstitial goes to the rewarded video events.
+			// Every ad type other than interstitial goes to the rewarded video events. The handlers
+			// stay on the scene, so they are added at its first request for this ad type alone.
 			if (requestedAdType == RequestedAdType.InterstitialAd) {
 				rtbScene.getRTBAdNetwork (sceneIndex, sceneID, requestedAdType, isFirstCall, userConsent);
-				rtbScene.onGetRTBInterstitialSuccess += (RequestedAdType adtype, int index, CAScene NewScene, bool isFirstCallFromAPI) => {
-					CALogManager.Instance.Log("RTBNetworkResponseInterface OnFetchCompletedWithNewScene");
-					ConsoliAds.Instance.replaceAndLoadRTBAdNetworkInSceneList(adtype, index, NewScene, isFirstCallFromAPI);
-				};
-				rtbScene.onGetRTBInterstitialFail += ConsoliAds.Instance.UpdateSceneFaildForRTB;
+				if (state == RequestState.Idle) {
+					rtbScene.onGetRTBInterstitialSuccess += (RequestedAdType adtype, int index, CAScene NewScene, bool isFirstCallFromAPI) => {
+						CALogManager.Instance.Log("RTBNetworkResponseInterface OnFetchCompletedWithNewScene");
+						ConsoliAds.Instance.replaceAndLoadRTBAdNetworkInSceneList(adtype, index, NewScene, isFirstCallFromAPI);
+					};
+					rtbScene.onGetRTBInterstitialFail += ConsoliAds.Instance.UpdateSceneFaildForRTB;
+				}
 			} else {
 				rtbScene.getRTBAdNetwork (sceneIndex, sceneID, requestedAdType, isFirstCall, userConsent);
-				rtbScene.onGetRTBRewardedVideoSuccess += (RequestedAdType adtype, int index, CAScene NewScene, bool isFirstCallFromAPI) => {
-					CALogManager.Instance.Log("RTBNetworkResponseInterface OnFetchCompletedWithNewScene");
-					ConsoliAds.Instance.replaceAndLoadRTBAdNetworkInSceneList(adtype, index, NewScene, isFirstCallFromAPI);
-				};
-				rtbScene.onGetRTBRewardedVideoFail += ConsoliAds.Instance.UpdateSceneFaildForRTB;
+				if (state == RequestState.Idle) {
+					rtbScene.onGetRTBRewardedVideoSuccess += (RequestedAdType adtype, int index, CAScene NewScene, bool isFirstCallFromAPI) => {
+						CALogManager.Instance.Log("RTBNetworkResponseInterface OnFetchCompletedWithNewScene");
+						ConsoliAds.Instance.replaceAndLoadRTBAdNetworkInSceneList(adtype, index, NewScene, isFirstCallFromAPI);
+					};
+					rtbScene.onGetRTBRewardedVideoFail += ConsoliAds.Instance.UpdateSceneFaildForRTB;
+				}
 			}
 			break;
 		}

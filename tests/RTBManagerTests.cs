@@ -26,6 +26,8 @@ public class RTBManagerTests
         Assert.Equal(1, Count("replaced by winner"));
         rtb.LoadAdNetworkFromAPI(0, 7, RequestedAdType.RewardedVideo, false, true);
         Assert.Equal(2, Count("RTB bid request: scene 0"));
+        RTBScene.answer(0, RequestedAdType.RewardedVideo, new CAScene("second winner"));
+        Assert.Equal(1, Count("replaced by second winner"));
     }
 
     [Fact]
@@ -37,5 +39,7 @@ public class RTBManagerTests
         Assert.Equal(1, Count("InterstitialAd scene 1 failed"));
         rtb.LoadAdNetworkFromAPI(1, 8, RequestedAdType.InterstitialAd, false, false);
         Assert.Equal(2, Count("RTB bid request: scene 1"));
+        RTBScene.answer(1, RequestedAdType.InterstitialAd, null);
+        Assert.Equal(2, Count("InterstitialAd scene 1 failed"));
     }
 }
