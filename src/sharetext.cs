@@ -4,18 +4,19 @@ using UnityEngine.Networking;
 public class sharetext : MonoBehaviour
 {
         /// <summary>
-        /// Opens the Android share sheet through JNI; this only works on an Android device, and no
-        /// text extra is set.
+        /// Opens the Android share sheet through JNI with the game's store page as its text; this
+        /// only works on an Android device.
         /// </summary>
         public void shareText()
     {
-        AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
-         AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
-         intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-         intentObject.Call<AndroidJavaObject>("setType", "text/plain");
+        using AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
+         using AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+         intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND")).Dispose();
+         intentObject.Call<AndroidJavaObject>("setType", "text/plain").Dispose();
+         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "https://play.google.com/store/apps/details?id=com.example.tiger.sim").Dispose();
 
-         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
+         using AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+         using AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
          currentActivity.Call("startActivity", intentObject);
     }
 

@@ -89,6 +89,6 @@ public class MainMenuTests : GameRun
     {
         Start("");
         Frames("shareText");
-        Assert.Contains("currentActivity.startActivity(android.content.Intent {setAction(android.content.Intent.ACTION_SEND), setType(text/plain)})", output.ToString());
+        Assert.Contains("currentActivity.startActivity(android.content.Intent {setAction(android.content.Intent.ACTION_SEND), setType(text/plain), putExtra(android.content.Intent.EXTRA_TEXT, https://play.google.com/store/apps/details?id=com.example.tiger.sim)})", output.ToString());
     }
 }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         public readonly string className;
         readonly List<string> calls = new List<string>();
@@ -32,6 +32,9 @@ namespace UnityEngine
         {
             Console.WriteLine(this + "." + methodName + "(" + string.Join(", ", args) + ")");
         }
+
+        /// <summary>No Java reference is held here, so there is nothing to release.</summary>
+        public void Dispose() { }
 
         public override string ToString()
         {
